@@ -8,4 +8,5 @@ public enum BoatStage
     Normal,
     Brake,
     NITRO,
+    Dead,
 }

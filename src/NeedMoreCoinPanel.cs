@@ -24,7 +24,7 @@ public class NeedMoreCoinPanel : UIPanel
     {
         // The video request is made before Hide, so the bar hidden in LHide does not depend on the
         // ad result.
-        AdsController.instance.ShowVedio(VedioType.Coin, 200);
+        AdsController._instance.ShowVedio(VedioType.Coin, 200);
         Hide();
     }
 

@@ -23,8 +23,8 @@ public class ResourcesManager : LBehaviour
         {
             firstload = false;
             // A stored 0 (the default when the key is absent) means the bundled Resources copy is
-            // read; any other value reads the saved copies from StreamingAssets.
-            loadtype = PlayerPrefs.GetInt("loadtype") == 0 ? XmlPathType.Resources : XmlPathType.StreamingAssets;
+            // read; any other value reads the saved copies from persistentDataPath (Local).
+            loadtype = PlayerPrefs.GetInt("loadtype") == 0 ? XmlPathType.Resources : XmlPathType.Local;
             // Order matters: level names and string texts come first, and boats must be loaded
             // before the player, since LoadPlayerXml looks players' boats up in
             // DataManager.boatDict.

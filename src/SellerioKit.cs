@@ -52,7 +52,7 @@ public static class SellerioKit
         }
     }
 
-    public static Vector2 WorldToUgui(Vector3 position)
+    public static Vector2 WorldToUgui(this Vector3 position)
     {
         // The depth from WorldToScreenPoint is dropped, so a point behind the camera still gets a
         // position.
@@ -70,7 +70,7 @@ public static class SellerioKit
 
     }
 
-    public static Vector2 ScreenToUgui(Vector3 position)
+    public static Vector2 ScreenToUgui(this Vector3 position)
     {
         Vector2 temp = position;
         Vector2 tempPosition;
