@@ -150,7 +150,7 @@ public static class Mathf
 
 public static class Random
 {
-    static readonly System.Random rng = new System.Random();
+    static readonly System.Random rng = new System.Random(1);   // a fixed seed, so that a session replays the same way
     /// <summary>max is exclusive; returns min when max &lt;= min.</summary>
     public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
     /// <summary>Both ends inclusive.</summary>
