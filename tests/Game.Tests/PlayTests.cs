@@ -219,14 +219,19 @@ public class PlayTests
 	public void TheResultDoublesReplaysGoesOnAndReturnsWithTheUnlockNotice()
 	{
 		const string reward = Result + "ResultInfo/Reward/Value";
-		string o = Play(ToLevels, ToRace, Finish, Do("click " + reward + "/GoldIcon/DoubleGetBtn", "text " + reward, "active " + reward + "/GoldIcon/DoubleGetBtn",
-			"click " + Result + "Btns/Replay", "active [UI]/GameResultPanel", "active [UI]/ReadyPanel", "wait 5"), Finish, Do(
+		string[] times = Do("text " + Result + "ResultInfo/Time/Value", "text " + Result + "ResultInfo/Best/Value");
+		string o = Play(ToLevels, ToRace, Finish, times, Do("click " + reward + "/GoldIcon/DoubleGetBtn", "text " + reward, "active " + reward + "/GoldIcon/DoubleGetBtn",
+			"click " + Result + "Btns/Replay", "active [UI]/GameResultPanel", "active [UI]/ReadyPanel", "wait 5", "down [UI]/OptionPanel/LeftTrigger", "wait 2", "up [UI]/OptionPanel/LeftTrigger"), Finish, times, Do(
 			"click " + Result + "Btns/Next", "active [Scenes]/Levels/Level1002", "wait 5"), Finish, Do(
 			"click " + Result + "Btns/Back", "active [UI]/UnLockPanel", "text [UI]/UnLockPanel/UnLockBack/Des", "text " + Top + "Star/Value"));
 		Assert.Contains("Ads: rewarded video watched (ResultDouble, 100)", o);
 		Assert.Equal("200", Shown(o, reward)[0]);
 		Assert.Equal(new[] { "false", "false", "true" }, Shown(o, reward + "/GoldIcon/DoubleGetBtn").Concat(Shown(o, "[UI]/GameResultPanel")).Concat(Shown(o, "[UI]/ReadyPanel")));
 		Assert.Equal(3, o.Split("result shown after").Length - 1);
+		// the replay, slowed by a turn at the start, keeps the first race's best time
+		string[] time = Shown(o, Result + "ResultInfo/Time/Value"), best = Shown(o, Result + "ResultInfo/Best/Value");
+		Assert.True(string.CompareOrdinal(time[1], time[0]) > 0);
+		Assert.Equal(new[] { time[0], time[0] }, best);
 		Assert.Equal(new[] { "true" }, Shown(o, "[Scenes]/Levels/Level1002"));
 		Assert.Equal(new[] { "true" }, Shown(o, "[UI]/UnLockPanel"));
 		Assert.StartsWith("New level unlocked", Shown(o, "[UI]/UnLockPanel/UnLockBack/Des").Single());
