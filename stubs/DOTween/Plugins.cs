@@ -1,10 +1,5 @@
 // Stand-in for DOTween: the plugin namespaces that game files import (nothing in them is used).
 
-namespace DG.Tweening.Plugins
-{
-    public class ColorPlugin { }
-}
-
 namespace DG.Tweening.Plugins.Options
 {
     public struct ColorOptions { }

@@ -17,7 +17,6 @@ public class Material : Object
 
 public class AnimationClip : Object
 {
-    public float length;
 }
 
 public sealed class AudioClip : Object

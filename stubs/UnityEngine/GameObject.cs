@@ -13,8 +13,6 @@ public sealed class GameObject : Object
 
     public string tag { get; set; } = "Untagged";
 
-    public GameObject() : this("New Game Object") { }
-
     /// <summary>Becomes a scene root. Pass typeof(RectTransform) to get a RectTransform instead of a Transform.</summary>
     public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, true)
     {
@@ -34,7 +32,6 @@ public sealed class GameObject : Object
 
     public Transform transform { get { return tr; } }
     public GameObject gameObject { get { return this; } }
-    public bool activeSelf { get { return self; } }
     public bool activeInHierarchy { get { return self && (tr.par == null || tr.par.go.activeInHierarchy); } }
 
     public void SetActive(bool value)

@@ -11,10 +11,7 @@ public struct Vector2
     public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
     public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
     public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-    public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-    public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
     public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-    public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
 }
 
 public struct Vector3
@@ -29,26 +26,14 @@ public struct Vector3
     public float sqrMagnitude { get { return x * x + y * y + z * z; } }
     public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
     public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-    public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
     public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
     public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
     public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
-    public static float Angle(Vector3 from, Vector3 to)
-    {
-        float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-        return d < 1e-15f ? 0f : (float)(Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * 180.0 / Math.PI);
-    }
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-    public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
     public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-    public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
-    public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-    public override bool Equals(object o) { return o is Vector3 v && x == v.x && y == v.y && z == v.z; }
-    public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-    public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 }
 
 public struct Quaternion
@@ -91,14 +76,6 @@ public struct Quaternion
         return m < 1e-9f ? identity : new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
     }
 
-    /// <summary>Rotation whose forward is the given direction, with world up kept upward (no roll).</summary>
-    public static Quaternion LookRotation(Vector3 forward)
-    {
-        Vector3 f = forward.normalized;
-        if (f.sqrMagnitude == 0) return identity;
-        return Euler((float)(-Math.Asin(Mathf.Clamp(f.y, -1f, 1f)) * 180.0 / Math.PI), (float)(Math.Atan2(f.x, f.z) * 180.0 / Math.PI), 0);
-    }
-
     public static Quaternion operator *(Quaternion a, Quaternion b)
     {
         return new Quaternion(
@@ -120,7 +97,6 @@ public struct Color
 {
     public float r, g, b, a;
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-    public Color(float r, float g, float b) : this(r, g, b, 1f) { }
     public static Color white { get { return new Color(1, 1, 1, 1); } }
     public static Color Lerp(Color x, Color y, float t)
     {
@@ -128,7 +104,6 @@ public struct Color
         return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
     }
     public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
-    public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 }
 
 public struct Rect

@@ -29,7 +29,7 @@ public static class Screen
 
 public enum SystemLanguage
 {
-    Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Russian = 30, Spanish = 34,
+    Chinese = 6, English = 10,
     ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
 }
 

@@ -48,6 +48,7 @@ public class FrameworkTests : IDisposable
 	static RectTransform Ui(string name, GameObject parent) { return (RectTransform)Child(new GameObject(name, typeof(RectTransform)), parent).transform; }
 	static void Frames(int n) { for (int i = 0; i < n; i++) EngineHost.Frame(); }
 	static void Near(Vector3 want, Vector3 got, float tol = 1e-3f) { Assert.True(Vector3.Distance(want, got) < tol, "expected " + want + ", got " + got); }
+	static void Near(Vector2 want, Vector2 got, float tol = 1e-3f) { Near(new Vector3(want.x, want.y, 0), new Vector3(got.x, got.y, 0), tol); }
 
 	static string Log(Action a)
 	{
@@ -213,7 +214,7 @@ public class FrameworkTests : IDisposable
 		Assert.Equal(0, parent.transform.childCount);
 		Assert.True(b == null);
 		Animator anim = parent.AddComponent<Animator>();
-		anim.currentClip = new AnimationClip { name = "Run", length = 1f };
+		anim.currentClip = new AnimationClip { name = "Run" };
 		Assert.Same(anim.currentClip, anim.GetPlayingClip());
 	}
 
@@ -360,8 +361,8 @@ public class FrameworkTests : IDisposable
 	public void LanguageCheckFollowsEnglishSystemLanguage()
 	{
 		Assert.True(SellerioKit.IFEnglish);
-		Assert.True(Lang(ChangeMode.Active, LLanguage.EN).gameObject.activeSelf);
-		Assert.False(Lang(ChangeMode.Active, LLanguage.CN).gameObject.activeSelf);
+		Assert.True(Lang(ChangeMode.Active, LLanguage.EN).gameObject.activeInHierarchy);
+		Assert.False(Lang(ChangeMode.Active, LLanguage.CN).gameObject.activeInHierarchy);
 		LanguageCheck en = Lang(ChangeMode.Sprite, LLanguage.EN), cn = Lang(ChangeMode.Sprite, LLanguage.CN);
 		Assert.Same(en.sprite, en.GetComponent<Image>().sprite);
 		Near(new Vector3(200, 50, 0), ((RectTransform)en.transform).sizeDelta);
