@@ -40,7 +40,7 @@ public class BoatController : MonoBehaviour
         }
         // Speed moves toward the top speed (half as much again on nitro) while the throttle is
         // on, and back toward zero otherwise, at the boat's acceleration either way.
-        bool throttle = (!player || accelerating) && stage != BoatStage.Brake;
+        bool throttle = !player || accelerating;
         float target = throttle ? boat.TrueSpeed * (stage == BoatStage.NITRO ? 1.5f : 1f) : 0f;
         float step = boat.TrueAccelerate * Time.deltaTime;
         speed = speed < target ? Math.Min(speed + step, target) : Math.Max(speed - step, target);

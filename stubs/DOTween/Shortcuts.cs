@@ -25,13 +25,13 @@ public static class ShortcutExtensions
         return DOTweenDriver.Start(target, duration, p => target.localScale = p >= 1f ? endValue : Vector3.Lerp(a, endValue, p));
     }
 
-    public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+    public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
     {
         Vector3 a = target.position;
         return DOTweenDriver.Start(target, duration, p => target.position = p >= 1f ? endValue : Vector3.Lerp(a, endValue, p));
     }
 
-    public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+    public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
     {
         Vector2 a = target.anchoredPosition;
         return DOTweenDriver.Start(target, duration, p => target.anchoredPosition = p >= 1f ? endValue : Vector2.Lerp(a, endValue, p));
