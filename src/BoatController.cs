@@ -142,6 +142,11 @@ public class BoatController : MonoBehaviour
         if (!LevelController.gamestart) return;
         string pickup = other.transform.tag;
         int id = pickup == TAG.Gold ? 1000 : pickup == TAG.Nitro ? 1001 : pickup == TAG.Swap ? 1002 : pickup == TAG.Defence ? 1003 : pickup == TAG.Wall ? 1004 : 0;
+        if (id > 1000 && player)
+        {
+            // First pickup of an item shows its tutorial: nitro 1, swap 2, shield 3, ice box 5.
+            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(id == 1004 ? 5 : id - 1000);
+        }
         if (id != 0)
         {
             boatitemcontroller.GetItem(new ItemClass(id, 1), other.transform.position);

@@ -173,7 +173,8 @@ public class PlayTests
 	[Fact]
 	public void ItemPickupsReachTheItemListAndAreUsed()
 	{
-		string o = Play(ToLevels, Do("click " + Level + "MapCurors/Prop"), ToRace, Do("drive 13", "text " + Count, "active [UI]/OptionPanel/ItemBtn/ItemIcon",
+		// the first shield pickup stops the game for its tutorial, which a key closes
+		string o = Play(ToLevels, Do("click " + Level + "MapCurors/Prop"), ToRace, Do("drive 13", "key", "text " + Count, "active [UI]/OptionPanel/ItemBtn/ItemIcon",
 			"click [UI]/OptionPanel/ItemBtn", "text " + Count, "active [UI]/OptionPanel/ItemBtn/ItemIcon", "text [UI]/GameInfoPanel/GetCoinIcon/X/No"),
 			Enumerable.Repeat(Do("drive 10", "key"), 8).SelectMany(x => x).ToArray(), Do("text [UI]/GameInfoPanel/GetCoinIcon/X/No", "text " + Result + "ResultInfo/Reward/Value"));
 		Assert.Equal(new[] { "1", "" }, Shown(o, Count));
@@ -182,6 +183,25 @@ public class PlayTests
 		string[] gold = Shown(o, "[UI]/GameInfoPanel/GetCoinIcon/X/No");
 		Assert.NotEqual("0", gold[0]);
 		Assert.Equal((100 + int.Parse(gold[1])).ToString(), Shown(o, Result + "ResultInfo/Reward/Value").Single());
+	}
+
+	[Fact]
+	public void AnItemTutorialStopsTheGameOnceUntilAKey()
+	{
+		const string shield = "[UI]/TutorialPanel/Tutorial3";
+		string o = Play(ToLevels, Do("click " + Level + "MapCurors/Prop"), ToRace, Do("drive 13", "text " + shield + "/Back/Des", "text " + Timer, "wait 1", "text " + Timer,
+			"key", "wait 1", "active " + shield, "text " + Timer));
+		Assert.Contains("the game waits for a tap after", o);
+		Assert.Equal(new[] { "Shield: blocks swaps and ice for 3 seconds" }, Shown(o, shield + "/Back/Des"));
+		string[] timer = Shown(o, Timer);
+		Assert.Equal(timer[0], timer[1]);
+		Assert.NotEqual(timer[1], timer[2]);
+		Assert.Equal(new[] { "false" }, Shown(o, shield));
+
+		// a second start: the shield's tutorial is not shown again; the first nitro pickup shows its own
+		o = Play(ToLevels, Do("click " + Level + "MapCurors/Prop", "click " + Level + "BlackBack/GoBtn", "drive 60", "text " + shield + "/Back/Des", "text [UI]/TutorialPanel/Tutorial1/Back/Des"));
+		Assert.Equal(new[] { "" }, Shown(o, shield + "/Back/Des"));
+		Assert.Equal(new[] { "Nitro: a burst of speed for 2 seconds" }, Shown(o, "[UI]/TutorialPanel/Tutorial1/Back/Des"));
 	}
 
 	[Fact]
