@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -46,7 +45,7 @@ public class BoatAI : MonoBehaviour
         CheckPoint next = NextCheckPoint;
         if (next == null) return;
         Vector3 offset = next.transform.position - transform.position;
-        distance = (float)Math.Sqrt(offset.x * offset.x + offset.z * offset.z);
+        distance = new Vector3(offset.x, 0f, offset.z).magnitude;
         if (boatControl.stage == BoatStage.Stop || boatControl.stage == BoatStage.Dead) return;
         if (distance < 8f)
         {
@@ -90,9 +89,6 @@ public class BoatAI : MonoBehaviour
     {
         Vector3 forward = from.forward;
         Vector3 offset = target - from.position;
-        double angle = (Math.Atan2(offset.x, offset.z) - Math.Atan2(forward.x, forward.z)) * 180.0 / Math.PI;
-        while (angle > 180.0) angle -= 360.0;
-        while (angle < -180.0) angle += 360.0;
-        return (float)angle;
+        return Vector3.SignedAngle(new Vector3(forward.x, 0f, forward.z), new Vector3(offset.x, 0f, offset.z), Vector3.up);
     }
 }

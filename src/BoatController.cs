@@ -42,15 +42,10 @@ public class BoatController : MonoBehaviour
         // on, and back toward zero otherwise, at the boat's acceleration either way.
         bool throttle = !player || accelerating;
         float target = throttle ? boat.TrueSpeed * (stage == BoatStage.NITRO ? 1.5f : 1f) : 0f;
-        float step = boat.TrueAccelerate * Time.deltaTime;
-        speed = speed < target ? Math.Min(speed + step, target) : Math.Max(speed - step, target);
+        speed = Mathf.MoveTowards(speed, target, boat.TrueAccelerate * Time.deltaTime);
         transform.localEulerAngles += new Vector3(0f, horizontal * boat.TrueFlexbility * 90f * Time.deltaTime, 0f);
         Vector3 forward = transform.forward;
-        float length = (float)Math.Sqrt(forward.x * forward.x + forward.z * forward.z);
-        if (length > 0f)
-        {
-            transform.position += new Vector3(forward.x / length, 0f, forward.z / length) * (speed * Time.deltaTime);
-        }
+        transform.position += new Vector3(forward.x, 0f, forward.z).normalized * (speed * Time.deltaTime);
         if (UpdateSpeed != null)
         {
             UpdateSpeed((int)(speed * 8));
@@ -66,7 +61,7 @@ public class BoatController : MonoBehaviour
         bool wrong = false;
         if (LevelController.gamestart && boatai.NextCheckPoint != null)
         {
-            wrong = Math.Abs(BoatAI.AngleTo(transform, boatai.NextCheckPoint.transform.position)) > 90f;
+            wrong = Mathf.Abs(BoatAI.AngleTo(transform, boatai.NextCheckPoint.transform.position)) > 90f;
         }
         if (wrong != wrongway)
         {

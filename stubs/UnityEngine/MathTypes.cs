@@ -30,6 +30,13 @@ public struct Vector3
     public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
     public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
+    /// <summary>Degrees (0..180) from a to b, negative when a × b points against the axis.</summary>
+    public static float SignedAngle(Vector3 a, Vector3 b, Vector3 axis)
+    {
+        Vector3 c = Cross(a, b);
+        float angle = (float)(Math.Atan2(c.magnitude, a.x * b.x + a.y * b.y + a.z * b.z) * 180.0 / Math.PI);
+        return c.x * axis.x + c.y * axis.y + c.z * axis.z < 0 ? -angle : angle;
+    }
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -119,6 +126,7 @@ public static class Mathf
     public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
     public static float Abs(float v) { return Math.Abs(v); }
     public static int Abs(int v) { return Math.Abs(v); }
+    public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta; }
     public static float Sin(float f) { return (float)Math.Sin(f); }
     public static float Cos(float f) { return (float)Math.Cos(f); }
 }

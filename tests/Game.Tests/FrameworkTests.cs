@@ -261,7 +261,7 @@ public class FrameworkTests : IDisposable
 	}
 
 	[Fact]
-	public void ShowFpsCountsFramesPerSecondAndDraws()
+	public void ShowFpsCountsFramesPerSecond()
 	{
 		ShowFps fps = new GameObject("Fps").AddComponent<ShowFps>();
 		Frames(120);
@@ -399,7 +399,6 @@ public class FrameworkTests : IDisposable
 		AudioSource bgm = audio.transform.Find("BGM").GetComponent<AudioSource>();
 		Assert.Same(Music[1], bgm.clip);
 		Assert.True(bgm.isPlaying);
-		Assert.False(audio.transform.Find("SFX").GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]

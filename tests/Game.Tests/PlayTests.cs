@@ -15,6 +15,7 @@ public class PlayTests
 	const string Count = "[UI]/OptionPanel/ItemBtn/Count", Round = "[UI]/GameInfoPanel/Round/Text", Timer = "[UI]/GameInfoPanel/TimerBack/TimerValue";
 
 	readonly string data = Path.Combine(Path.GetTempPath(), "boatgame-" + Guid.NewGuid().ToString("N"));
+	string language;
 
 	static readonly string[] ToLevels = { "click [UI]/DailyRewardPanel/Back/CloseBtn", "click [UI]/StartPanel/StartModeOneBtn", "click " + Boat + "StartBtn" };
 	// From Go to the race running: the countdown and the first tutorials, which stop the game until tapped.
@@ -28,6 +29,7 @@ public class PlayTests
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = AppContext.BaseDirectory,
 		};
 		psi.Environment["GAME_DATA_DIR"] = data;
+		if (language != null) psi.Environment["GAME_LANGUAGE"] = language;
 		using (Process p = Process.Start(psi))
 		{
 			p.StandardInput.Write(string.Join("\n", parts.SelectMany(x => x)) + "\nquit\n");
@@ -129,6 +131,18 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void ChineseSystemsGetChineseTextsAndHideEnglishOnlyButtons()
+	{
+		language = "Chinese";
+		const string star = "[UI]/NeedMoreStarPanel/Back/";
+		string o = Play(Do("text [UI]/StartPanel/StartModeOneBtn/Text"), ToLevels.Take(2).ToArray(), Do("click " + Boat + "BoatPreview/NextBtn", "click " + Boat + "BuyBtn",
+			"active " + star + "OKBtn", "active " + star + "OKBtn_E", "click " + star + "OKBtn", "click " + Boat + "BoatPreview/PrevBtn", "click " + Boat + "StartBtn", "text " + Level + "BlackBack/Icon/Name"));
+		Assert.Equal(new[] { "开始游戏" }, Shown(o, "[UI]/StartPanel/StartModeOneBtn/Text"));
+		Assert.Equal(new[] { "true", "false" }, Shown(o, star + "OKBtn").Concat(Shown(o, star + "OKBtn_E")));
+		Assert.Equal(new[] { "碧海湾" }, Shown(o, Level + "BlackBack/Icon/Name"));
+	}
+
+	[Fact]
 	public void CoinVideoPaysAndIsSaved()
 	{
 		string o = Play(ToLevels.Take(1).ToArray(), Do("click " + Top + "PlusBtn", "text " + Top + "Coin/Value"));
@@ -217,6 +231,16 @@ public class PlayTests
 		Assert.Equal(new[] { "4th" }, Shown(o, Result + "ResultInfo/Rank/Value"));
 		Assert.Equal(new[] { "00:30:00" }, Shown(o, Result + "ResultInfo/Time/Value"));
 		Assert.Equal(new[] { "false", "true" }, Shown(o, Result + "ResultInfo/Best").Concat(Shown(o, Result + "Fail")));
+	}
+
+	[Fact]
+	public void TurningAwayShowsTheWrongWayPanelAndItsButtonTurnsTheBoatBack()
+	{
+		const string wrong = "[UI]/WrongWayPanel";
+		string o = Play(ToLevels, ToRace, Do("active " + wrong, "down [UI]/OptionPanel/AccelerateTrigger", "down [UI]/OptionPanel/LeftTrigger", "wait 3", "up [UI]/OptionPanel/LeftTrigger",
+			"active " + wrong, "text " + wrong + "/WrongTextBtn", "click " + wrong + "/WrongTextBtn", "wait 1", "active " + wrong));
+		Assert.Equal(new[] { "false", "true", "false" }, Shown(o, wrong));
+		Assert.Contains(wrong + "/WrongTextBtn = Wrong way!\nTap to turn back", o.Replace("\r", ""));
 	}
 
 	[Fact]
