@@ -13,6 +13,7 @@ public class AudioEventDriver : MonoBehaviour
     public OnUpdateEventHandler onUpdate;
     public OnCompleteEventHandler onComplete;
     private AudioSource audiosource;
+    private bool wasplaying;
 
     /// <summary>
     /// Replaces any earlier update handler. The source field is shared with OnComplete, so the last
@@ -38,12 +39,13 @@ public class AudioEventDriver : MonoBehaviour
         {
             onUpdate(audiosource.time / audiosource.clip.length);
         }
-        // Fires only when time exactly equals the clip length, and again on every frame where that
-        // holds. A null clip throws here.
-        if(onComplete!=null && audiosource != null && audiosource.time == audiosource.clip.length)
+        // Fires once, on the first frame after the clip stops playing.
+        bool isplaying = audiosource != null && audiosource.isPlaying;
+        if(onComplete!=null && wasplaying && !isplaying)
         {
             onComplete();
         }
+        wasplaying = isplaying;
 
     }
 

@@ -144,7 +144,7 @@ public class FrameworkTests : IDisposable
 		Assert.Equal(0, done);
 		Frames(30);
 		Assert.False(src.isPlaying);
-		Assert.True(done > 0);
+		Assert.Equal(1, done);
 	}
 
 	[Fact]
