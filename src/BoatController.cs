@@ -140,7 +140,7 @@ public class BoatController : MonoBehaviour
         if (id > 1000 && player)
         {
             // First pickup of an item shows its tutorial: nitro 1, swap 2, shield 3, ice box 5.
-            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(id == 1004 ? 5 : id - 1000);
+            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(id == 1004 ? 5 : id - 1000);
         }
         if (id != 0)
         {

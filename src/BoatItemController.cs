@@ -88,7 +88,7 @@ public class BoatItemController : MonoBehaviour {
             if (UpdateItem != null) { UpdateItem(); }
             //执行教学提示
             if (itemList.Count > 1 && boatcontroller.player) {
-                UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(4);
+                UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(4);
             }
 
         }
@@ -202,7 +202,7 @@ public class BoatItemController : MonoBehaviour {
     public void ActiveHalo() {
         swaphalo.SetActive(true);
         if (boatcontroller.player) {
-            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(7);
+            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(7);
         }
     }
     public void UnActiveHalo() {

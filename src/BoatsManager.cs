@@ -58,14 +58,14 @@ public class BoatsManager : GoController
         }
     }
 
-    public void SatrtBoats()
+    public void StartBoats()
     {
         foreach (var item in boatControlList)
         {
             item.StartRacing();
         }
         DelayExtend.Delay(this, 1f, () => {
-            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(0);
+            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(0);
         });
     }
 

@@ -79,7 +79,7 @@ public class DailySignIn : GoController
         {
             // Missing a day, or a first run with no saved date, starts the streak again from day
             // 0.
-            Init7DayPrefab();
+            Init7DayPrefs();
         }
 
         //根据PlayerPrefs保存的index找到今天的上标（第几天）
@@ -129,7 +129,7 @@ public class DailySignIn : GoController
     /// <summary>
     /// 将签到数据初始化
     /// </summary>
-    public static void Init7DayPrefab()
+    public static void Init7DayPrefs()
     {
         for (int i = 0; i < 7; i++)
         {
@@ -172,7 +172,7 @@ public class DailySignIn : GoController
         {
             // With all seven days signed, the slots reset only when a new day begins. The index is
             // always 0 at this point.
-            Init7DayPrefab();
+            Init7DayPrefs();
         }
         return 0;
     }

@@ -60,7 +60,7 @@ public class LevelController : GoController
         BoatTimeController btc = GoManager.GetControllerByName<BoatTimeController>(GoControlEnum.BoatTimeController);
         btc.StartTimer();
         BoatsManager bm = GoManager.GetControllerByName<BoatsManager>(GoControlEnum.BoatsManager);
-        bm.SatrtBoats();
+        bm.StartBoats();
         switch (LevelData.modetype)
         {
             case ModeType.Prop:

@@ -44,11 +44,11 @@ public class ResourcesManager : LBehaviour
     public void LoadLevelXml()
     {
         XmlDocument document = new XmlDocument();
-        XmlNodeList leveltList = document.GetXmlNodeList("LevelInfo", "Levels", loadtype);
+        XmlNodeList levelList = document.GetXmlNodeList("LevelInfo", "Levels", loadtype);
         DataManager.levelDict = new Dictionary<int, LevelClass>();
-        for (int i = 0; i < leveltList.Count; i++)
+        for (int i = 0; i < levelList.Count; i++)
         {
-            XmlElement levelNode = leveltList[i] as XmlElement;
+            XmlElement levelNode = levelList[i] as XmlElement;
             LevelClass level = new LevelClass();
             level.id = levelNode.GetAttribute<int>("id");
             // The language flag picks the attribute, so a language switch only takes effect on the

@@ -12,11 +12,11 @@ public class SurvivalModeController : GoController
     public void StartSurvival()
     {
         UIManager.GetPanelByName<SurvivalPanel>(UIPanelEnum.SurvivalPanel).StartTimeInvoke();
-        UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(6);
+        UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(6);
     }
     public void StopSurvival()
     {
-        UIManager.GetPanelByName<SurvivalPanel>(UIPanelEnum.SurvivalPanel).CanceTimelInvoke();
+        UIManager.GetPanelByName<SurvivalPanel>(UIPanelEnum.SurvivalPanel).CancelTimeInvoke();
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ public class SurvivalPanel : UIPanel {
         InvokeRepeating("SubTimeOnSecond", 0, 1f);
     }
 
-    public void CanceTimelInvoke() {
+    public void CancelTimeInvoke() {
         active = false;
         countDownText.text = string.Empty;
         CancelInvoke("SubTimeOnSecond");

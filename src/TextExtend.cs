@@ -18,7 +18,7 @@ public static class TextExtend
         {
             // Nothing starts when the shown value already equals the target. In that case a
             // pending OnComplete stays set for the next tween.
-            temptext = value;
+            targetvalue = value;
             // Stopping the running count first means the new count starts from whatever number is
             // on screen now.
             text.StopAllCoroutines();
@@ -29,7 +29,7 @@ public static class TextExtend
     }
 
 
-    public static int temptext;//中间值
+    public static int targetvalue;//中间值
     public static OnCompleteEventHandler oncomplete; //渐变后要干的事
 
     /// <summary>
@@ -40,14 +40,14 @@ public static class TextExtend
     public static IEnumerator ChangeGoldText(Text text)
     {
         //原始值
-        int nowtext = int.Parse(text.text);
+        int nowvalue = int.Parse(text.text);
         // text.text must parse as an int, or int.Parse throws before any step runs.
-        int chazhi = temptext - nowtext;
+        int difference = targetvalue - nowvalue;
 
-        if (chazhi != 0)
+        if (difference != 0)
         {
 
-            if (chazhi > 0)
+            if (difference > 0)
             {
                 for (int i = 0; i < 50; i++)
                 {
@@ -55,17 +55,17 @@ public static class TextExtend
                     // Each step is a fiftieth of the difference, but at least 2. For example, 0 to
                     // 1000 moves 20 every 0.02 s, about one second; a difference of 30 moves 2 per
                     // step.
-                    int offset = chazhi / 50;
+                    int offset = difference / 50;
                     if (offset == 0)
                     {
                         offset = 2;
                     }
-                    nowtext += offset;
-                    if (nowtext >= temptext)
+                    nowvalue += offset;
+                    if (nowvalue >= targetvalue)
                     {
                         break;
                     }
-                    text.text = nowtext.ToString();
+                    text.text = nowvalue.ToString();
                 }
 
             }
@@ -74,17 +74,17 @@ public static class TextExtend
                 for (int i = 0; i < 50; i++)
                 {
                     yield return new WaitForSeconds(0.02f);
-                    int offset = Mathf.Abs(chazhi) / 50;
+                    int offset = Mathf.Abs(difference) / 50;
                     if (offset == 0)
                     {
                         offset = 2;
                     }
-                    nowtext -= offset;
-                    if (nowtext <= temptext)
+                    nowvalue -= offset;
+                    if (nowvalue <= targetvalue)
                     {
                         break;
                     }
-                    text.text = nowtext.ToString();
+                    text.text = nowvalue.ToString();
                 }
             }
 
@@ -92,7 +92,7 @@ public static class TextExtend
 
         // Always ends on the exact target, because the steps can overshoot or fail to divide the
         // difference evenly.
-        text.text = temptext.ToString();
+        text.text = targetvalue.ToString();
         if (oncomplete != null)
         {
             oncomplete();

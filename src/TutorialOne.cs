@@ -30,7 +30,7 @@ public class TutorialOne : TutorialBase {
         // the overlay then closes itself and asks for tutorial 8.
         transform.DOScale(Vector3.one, 3f).OnComplete(() => {
             Hide();
-            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTurial(8);
+            UIManager.GetPanelByName<TutorialPanel>(UIPanelEnum.TutorialPanel).ShowTutorial(8);
         }).SetUpdate(true);
     }
 

@@ -11,7 +11,7 @@ public class TutorialPanel : UIPanel {
         }
     }
 
-    public void ShowTurial(int index) {
+    public void ShowTutorial(int index) {
         // Each tutorial shows at most once, recorded in PlayerPrefs as "tutorial" plus the index;
         // if another is already showing the request is dropped and not marked as seen.
         if (PlayerPrefs.GetInt("tutorial" + index) == 0) {

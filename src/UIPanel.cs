@@ -23,7 +23,7 @@ public class UIPanel : LBehaviour
     [HideInInspector]
     public Image BackImg;
 
-    public bool ShowIng
+    public bool Showing
     {
         get
         {
