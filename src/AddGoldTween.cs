@@ -37,7 +37,7 @@ public class AddGoldTween : MonoBehaviour {
                 {
                     // Moving under the target's parent puts anchoredPosition in the same space as
                     // the target. Each flight takes a random 0.5 to 1 s.
-                    GoldsRect[i].parent = TargetTransform.parent.transform;
+                    GoldsRect[i].parent = TargetTransform.parent;
                     GoldsRect[i].DOAnchorPos(TargetTransform.anchoredPosition, Random.Range(0.5f, 1f));
                 }
             });

@@ -156,7 +156,7 @@ public class BoatItemController : MonoBehaviour {
         }
     }
     public void UseDefence() {
-        defenceEffect.gameObject.SetActive(true);
+        defenceEffect.SetActive(true);
         defencetimer = 3f;
     }
     public void UseNitro() {
@@ -212,10 +212,10 @@ public class BoatItemController : MonoBehaviour {
         swaphalo.SetActive(false);
         // A shield or dead boat ignores the freeze, but the halo is still cleared.
         if (defencetimer > 0 || boatcontroller.stage == BoatStage.Dead) { return; }
-        iceBoxEffect.gameObject.SetActive(true);
+        iceBoxEffect.SetActive(true);
         iceing = true;
         DelayExtend.NewDelay(this, 2, () => {
-            iceBoxEffect.gameObject.SetActive(false);
+            iceBoxEffect.SetActive(false);
             iceing = false;
         });
 

@@ -253,8 +253,7 @@ public class DailySignIn : GoController
             newday = day.ToString();
         }
 
-        string yesterday = year + "-" + newmonth + "-" + newday;
-        return yesterday;
+        return year + "-" + newmonth + "-" + newday;
     }
 
 }

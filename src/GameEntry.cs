@@ -21,9 +21,7 @@ public class GameEntry : GameEntryBase
 
 		// Created only on the first load, together with the audio manager, so one timer lives for
 		// the whole process.
-		GameObject GameTimer = new GameObject("[GameTimer]");
-
-		GameTimer.AddComponent<GameTimer>();
+		new GameObject("[GameTimer]").AddComponent<GameTimer>();
 
 	}
 

@@ -54,9 +54,7 @@ public class GoManager : LBehaviour
         {
             Transform child = parent.GetChild(i);
 
-            GoController m_go = null;
-
-            m_go = child.GetComponent<GoController>();
+            GoController m_go = child.GetComponent<GoController>();
             if (m_go)
             {
                 controllerlist.Add(m_go);
@@ -99,7 +97,6 @@ public class GoManager : LBehaviour
     {
         // A controller is not IConvertible, so ChangeType succeeds only when T is exactly its
         // runtime type; a base class throws InvalidCastException.
-        T goControl = (T)Convert.ChangeType(_instance.controller_dict[controlname], typeof(T));
-        return goControl;
+        return (T)Convert.ChangeType(_instance.controller_dict[controlname], typeof(T));
     }
 }

@@ -26,7 +26,7 @@ public class GoldModelUI : MonoBehaviour
         {
             eul = false;
             rect.localEulerAngles = Vector3.zero;
-            rect.DOScale(Vector3.one * 0, 0.2f).OnComplete(() =>
+            rect.DOScale(Vector3.zero, 0.2f).OnComplete(() =>
             {
                 active = false;
             });

@@ -34,13 +34,13 @@ public class LevelData : MonoBehaviour
         switch (modetype)
         {
             case ModeType.Racing:
-                items.gameObject.SetActive(false);
+                items.SetActive(false);
                 break;
             case ModeType.Prop:
-                items.gameObject.SetActive(true);
+                items.SetActive(true);
                 break;
             case ModeType.Survival:
-                items.gameObject.SetActive(false);
+                items.SetActive(false);
                 break;
             default:
                 break;

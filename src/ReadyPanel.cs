@@ -31,12 +31,12 @@ public class ReadyPanel : UIPanel {
     public IEnumerator CountDownReady() {
 		tween.DORestart (false);
         for (int i = 0; i < 3; i++) {
-            redImgs[i].gameObject.gameObject.SetActive(true);
+            redImgs[i].gameObject.SetActive(true);
         }
         yield return new WaitForSeconds(1f);
         SFXManager.PlaySFX(1);
         for (int i = 0; i < 3; i++) {
-            redImgs[i].gameObject.gameObject.SetActive(false);
+            redImgs[i].gameObject.SetActive(false);
             yield return new WaitForSeconds(1f);
         }
         // readyGo has to be assigned before the panel is shown, since it is called without a null

@@ -33,7 +33,7 @@ public static class SellerioKit
             {
                 // Width divided by height, taken once; later changes to the screen size are not
                 // picked up.
-                hwratio = (float)Screen.width / (float)Screen.height;
+                hwratio = (float)Screen.width / Screen.height;
                 firstloadratio = false;
             }
             return hwratio;

@@ -12,15 +12,13 @@ public static class StringExtend
     public static T ToT<T>(this string _str)
     {
         // Converts using the current culture. Unsupported target types throw.
-        T t = (T)Convert.ChangeType(_str, typeof(T));
-        return t;
+        return (T)Convert.ChangeType(_str, typeof(T));
     }
 
     public static T ToEnum<T>(this string enumtext)
     {
         // Matching is case-sensitive, and unknown names throw ArgumentException.
-        T t = (T)Enum.Parse(typeof(T), enumtext);
-        return t;
+        return (T)Enum.Parse(typeof(T), enumtext);
     }
 
     public static int ToInt(this string _string)

@@ -34,18 +34,18 @@ public class TutorialBase : MonoBehaviour {
         showing = false;
         images[0].DOColor(new Color(0, 0, 0, 0f), 0.3f).SetUpdate(true);
         for (int i = 1; i < images.Length; i++) {
-            images[i].DOColor(Color.white * 0, 0.3f).SetUpdate(true);
+            images[i].DOColor(Color.clear, 0.3f).SetUpdate(true);
         }
         for (int i = 0; i < texts.Length; i++) {
             if (i == 0) {
                 // Deactivating the object and restoring timeScale wait for the first text's fade,
                 // so the overlay needs at least one Text child.
-                texts[i].DOColor(Color.white * 0, 0.3f).OnComplete(() => {
+                texts[i].DOColor(Color.clear, 0.3f).OnComplete(() => {
                     gameObject.SetActive(false);
                     Time.timeScale = 1;
                 }).SetUpdate(true);
             } else {
-                texts[i].DOColor(Color.white * 0, 0.3f).SetUpdate(true);
+                texts[i].DOColor(Color.clear, 0.3f).SetUpdate(true);
             }
         }
     }

@@ -19,8 +19,7 @@ public class TutorialOne : TutorialBase {
             // f is advanced by a fixed amount each frame, so the rocking speed depends on frame
             // rate rather than timeScale.
             f += 0.02f;
-            var recttransform = img.rectTransform;
-            recttransform.localEulerAngles += new Vector3(0, 0, Mathf.Cos(f) * offset);
+            img.rectTransform.localEulerAngles += new Vector3(0, 0, Mathf.Cos(f) * offset);
         }
     }
 

@@ -58,9 +58,7 @@ public class UIManager : LBehaviour
         for (int i = 0; i < parent.childCount; i++)
         {
             Transform child = parent.GetChild(i);
-            UIPanel m_panel = null;
-
-            m_panel = child.GetComponent<UIPanel>();
+            UIPanel m_panel = child.GetComponent<UIPanel>();
             if (m_panel)
             {
                 panel_list.Add(m_panel);
@@ -109,8 +107,7 @@ public class UIManager : LBehaviour
     public static T GetPanelByName<T>(UIPanelEnum panelname)
     {
         // Succeeds only when T is the panel's exact runtime type, as in GoManager.
-        T goPanel = (T)Convert.ChangeType(_instance.panel_dict[panelname], typeof(T));
-        return goPanel;
+        return (T)Convert.ChangeType(_instance.panel_dict[panelname], typeof(T));
     }
 
 
@@ -119,18 +116,12 @@ public class UIManager : LBehaviour
     /// </summary>
     public static void ShowPanel(UIPanelEnum panelname)
     {
-        UIPanel panel = GetPanelByName(panelname);
-
-        panel.Show();
+        GetPanelByName(panelname).Show();
     }
 
     public static void HidePanel(UIPanelEnum panelname)
     {
-
-        UIPanel panel = GetPanelByName(panelname);
-
-        panel.Hide();
-
+        GetPanelByName(panelname).Hide();
     }
 
 }

@@ -127,14 +127,14 @@ public class UIPanel : LBehaviour
     {
         for (int i = 0; i < imagelist.Count; i++)
         {
-            // White times 0 makes every channel zero, including alpha, so the later fade to white
+            // Clear makes every channel zero, including alpha, so the later fade to white
             // restores both colour and opacity.
-            imagelist[i].color = Color.white * 0;
+            imagelist[i].color = Color.clear;
         }
 
         for (int i = 0; i < textlist.Count; i++)
         {
-            textlist[i].color = Color.white * 0;
+            textlist[i].color = Color.clear;
         }
     }
 

@@ -54,8 +54,7 @@ public static class XmlExtend
 	/// <returns></returns>
 	public static T GetAttribute<T>(this XmlElement xe, string attribute_name)
     {
-        string attribute_text = xe.GetAttribute(attribute_name);
-        return attribute_text.ToT<T>();
+        return xe.GetAttribute(attribute_name).ToT<T>();
     }
 
 	/// <summary>

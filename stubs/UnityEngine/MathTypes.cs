@@ -105,12 +105,12 @@ public struct Color
     public float r, g, b, a;
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     public static Color white { get { return new Color(1, 1, 1, 1); } }
+    public static Color clear { get { return new Color(0, 0, 0, 0); } }
     public static Color Lerp(Color x, Color y, float t)
     {
         t = Mathf.Clamp01(t);
         return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
     }
-    public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
 }
 
 public struct Rect
